@@ -20,6 +20,16 @@ static class Game
         GameScene.Load();
     }
 
+    public static string Act(string line)
+    {
+        return GameScene.Act(line);
+    }
+
+    public static string Saved()
+    {
+        return File.ReadAllText(Path.Combine(Application.persistentDataPath, "player_data.gd"));
+    }
+
     public static T Get<T>(string name) where T : Component
     {
         return GameObject.Find(name).GetComponent<T>();
