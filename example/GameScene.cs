@@ -171,6 +171,9 @@ public static class GameScene
             gameManager._gameState, player.isStick, player.GetComponent<Rigidbody2D>().velocity, player.GetComponent<SpriteRenderer>().sprite.name,
             SaveLoad.data.money, SaveLoad.data.currentSkinID, SaveLoad.data.currentLevel, Time.timeScale,
             gameManager.tutorialArrow.activeSelf ? "shown" : "hidden", gameManager.GetComponent<SoundManager>().enable ? "on" : "off");
+        AnimationCurve trail = player.GetComponent<TrailRenderer>().widthCurve;
+        if (trail != null)
+            line += " | trail " + trail.keys[0].value.ToString("0.##");
         if (badge != null)
             line += " | badge " + badge.GetComponentInChildren<Text>().text + " " + badge.GetComponentInChildren<Image>().color;
         foreach (RectTransform entry in UnityEngine.Object.FindObjectsOfType<RectTransform>().Where(r => r.gameObject.name == "Level entry(Clone)"))

@@ -97,6 +97,10 @@ public class Player : MonoBehaviour
 				GetComponent<Rigidbody2D>().angularVelocity = Random.Range(360, 720) * Mathf.Sign(Random.Range(-1, 1));
 				isStick = false;
 				GetComponent<SpriteRenderer>().sprite = IDToSkin.IDToSprite(SaveLoad.data.currentSkinID);
+
+                if (coroutine != null)
+                    StopCoroutine(coroutine);
+                coroutine = StartCoroutine(DeployTrail(Time.time));
 			}
 		}
 	}
@@ -128,6 +132,8 @@ public class Player : MonoBehaviour
 			case "Circle":
                 if(coroutine != null)
                 StopCoroutine(coroutine);
+                coroutine = StartCoroutine(RetractTrail(Time.time));
+                gameManager.GetComponent<SoundManager>().PlayOnLanding();
 
                 // Kinematic, so gravity stops acting; the parent's rotation carries it.
                 GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;

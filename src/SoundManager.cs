@@ -29,6 +29,10 @@ public class SoundManager : MonoBehaviour {
 
 	public void PlayOnLanding()
 	{
+		if (enable)
+		{
+			source.PlayOneShot(onLanding);
+		}
 	}
 
 	public void PlayCollectCoin()

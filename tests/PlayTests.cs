@@ -73,6 +73,8 @@ public class PlayTests
         Vector3 fromCentre = player.transform.position - circle.position;
         Assert.Equal(1.225, Math.Sqrt(fromCentre.x * fromCentre.x + fromCentre.y * fromCentre.y), 3);
         Assert.Equal("Sprites/players/splashes/egg_splash", player.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Contains("Sound: Sounds/on_landing", Game.Log.ToString());
+        Assert.Equal(1 - 0.03 / 0.27, player.GetComponent<TrailRenderer>().widthCurve.keys[0].value, 3);
 
         Game.Act("tap 800");
         fromCentre = player.transform.position - circle.position;
@@ -84,6 +86,7 @@ public class PlayTests
         Assert.Equal(80 * fromCentre.y / 1.275, velocity.y, 2);
         Assert.Equal("Sprites/players/egg", player.GetComponent<SpriteRenderer>().sprite.name);
         Assert.Contains("Sound: Sounds/on_jump", Game.Log.ToString());
+        Assert.Equal(0.03 / 0.27, player.GetComponent<TrailRenderer>().widthCurve.keys[0].value, 3);
     }
 
     [Fact]
