@@ -130,7 +130,7 @@ namespace UnityEngine
 
         static MonoBehaviour[] Behaviours()
         {
-            return GameObject.all.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToArray();
+            return Object.FindObjectsOfType<MonoBehaviour>();
         }
     }
 
