@@ -91,7 +91,7 @@ public static class IDToSkin
                 img = Resources.Load<Image>("Sprites/players/unicorn_preview");
                 break;
             case "flan":
-                img = Resources.Load<Image>("Sprites/players/unicorn_preview");
+                img = Resources.Load<Image>("Sprites/players/flan");
                 break;
         }
 

@@ -57,7 +57,7 @@ public class LevelsDatabase : MonoBehaviour
                         tempData.sizeDivisor = Convert.ToInt32(data.InnerText);
                         break;
                     case "sizeOffset":
-                        tempData.sizeOffset = float.Parse(data.InnerText);
+                        tempData.sizeOffset = float.Parse(data.InnerText, System.Globalization.CultureInfo.InvariantCulture);
                         break;
                     case "speedDivisor":
                         tempData.speedDivisor = Convert.ToInt32(data.InnerText);

@@ -32,6 +32,8 @@ public class ReverseNormals : MonoBehaviour {
             }
         }
 
-        GetComponent<MeshCollider>().sharedMesh = filter.mesh;
+        MeshCollider meshCollider = GetComponent<MeshCollider>();
+        if (meshCollider != null)
+            meshCollider.sharedMesh = filter.mesh;
     }
 }

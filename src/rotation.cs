@@ -13,7 +13,7 @@ public class rotation : MonoBehaviour {
 
 	public float zRotation;
 
-	void Start ()
+	void OnEnable ()
     {
 		InvokeRepeating("rotate", 0.0f, 0.0167f);
 	}

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Xunit;
 
@@ -7,7 +8,17 @@ public class LevelTests
     [Fact]
     public void EveryLevelOfTheXmlBecomesLevelDataInFileOrder()
     {
-        Game.Start();
+        // The file writes fractions with a point, also where the locale uses a decimal comma.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+        try
+        {
+            Game.Start();
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
 
         List<LevelData> levels = Game.Get<LevelsDatabase>("Game")._levels;
 

@@ -6,7 +6,7 @@ public class SceneryTests
     const float Frame = 1f / 60f;
 
     [Fact]
-    public void CircleTurnsEachTickUntilClickedOffOrDisabled()
+    public void CircleTurnsEachTickUntilClickedOffOrDisabledAndAgainWhenEnabled()
     {
         Game.Start();
         rotation circle = Game.Get<rotation>("Circle 1");
@@ -26,6 +26,10 @@ public class SceneryTests
         circle.gameObject.SetActive(false);
         Host.Frame(Frame);
         Assert.Equal(z + 4f, circle.transform.localEulerAngles.z, 3);
+
+        circle.gameObject.SetActive(true);
+        Host.Frame(Frame);
+        Assert.Equal(z + 6f, circle.transform.localEulerAngles.z, 3);
     }
 
     [Fact]
@@ -59,5 +63,12 @@ public class SceneryTests
         Assert.Same(filter.mesh, Game.Get<MeshCollider>("Background").sharedMesh);
         Assert.All(filter.sharedMesh.normals, normal => Assert.Equal(1f, normal.z));
         Assert.Equal(new[] { 0, 1, 2, 2, 3, 0 }, filter.sharedMesh.GetTriangles(0));
+
+        // A mesh collider is not required.
+        GameObject plain = new GameObject("Plain");
+        plain.AddComponent<MeshFilter>().sharedMesh = filter.sharedMesh;
+        plain.AddComponent<ReverseNormals>();
+        Host.Frame(Frame);
+        Assert.Equal(new[] { 1, 0, 2, 3, 2, 0 }, plain.GetComponent<MeshFilter>().mesh.GetTriangles(0));
     }
 }

@@ -9,7 +9,7 @@ public class SkinTests
     {
         Assert.Equal("Sprites/players/penguin_v2", IDToSkin.IDToSprite("penguin").name);
         Assert.Equal("Sprites/players/default", IDToSkin.IDToSprite("normal").name);
-        Assert.Equal("Sprites/players/unicorn_preview", IDToSkin.IDToImage("flan").name);
+        Assert.Equal("Sprites/players/flan", IDToSkin.IDToImage("flan").name);
         Assert.Equal("Sprites/players/default", IDToSkin.IDToImage("ghost").name);
         Assert.Equal("Sprites/players/splashes/egg_splash", IDToSkin.IDToSplash("egg").name);
         Assert.Equal("Sprites/players/renard_v1-4", IDToSkin.IDToSplash("renard").name);
