@@ -63,13 +63,13 @@ public class LevelSelectorUI : MonoBehaviour
 
                 // Copied into a local so each delegate keeps its own index; a for-loop counter is
                 // one variable shared by all iterations.
-                int currentLeveLIndex = levelsDatabase._levels[i].levelIndex;
+                int levelIndex = levelsDatabase._levels[i].levelIndex;
 
                 go.GetComponent<Image>().color = levelsDatabase._levels[i].colorCircle;
                 go.transform.GetChild(0).GetComponent<Text>().text = (levelsDatabase._levels[i].levelIndex).ToString();
 
                 Button btn2 = go.GetComponent<Button>();
-                btn2.onClick.AddListener(delegate { LoadLevel(currentLeveLIndex); });
+                btn2.onClick.AddListener(delegate { LoadLevel(levelIndex); });
             }
             else
             { j++; }
