@@ -24,7 +24,7 @@ public class ShopManager : MonoBehaviour
 
     private GameManager _gm;
 
-    private List<GameObject> _normals = new List<GameObject>();
+    private List<GameObject> _skinButtons = new List<GameObject>();
 
     public void CreateShop(GameManager gm, GameObject shopCanvas)
     {
@@ -37,7 +37,7 @@ public class ShopManager : MonoBehaviour
         _moneyText.text = SaveLoad.data.money.ToString();
 
         // Buttons from an earlier call are destroyed before the rebuild.
-        foreach (GameObject g in _normals)
+        foreach (GameObject g in _skinButtons)
         {
             Destroy(g);
         }
@@ -47,7 +47,7 @@ public class ShopManager : MonoBehaviour
         foreach (string id in _ids)
         {
             GameObject skin = new GameObject();
-            _normals.Add(skin);
+            _skinButtons.Add(skin);
 
             skin.transform.SetParent(_scrollContent.transform);
             skin.name = id;
