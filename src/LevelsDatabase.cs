@@ -27,12 +27,9 @@ public class LevelsDatabase : MonoBehaviour
 
         foreach (XmlNode level in levelsList)
         {
-            XmlNodeList levelDatas;
-            levelDatas = level.ChildNodes;
-
             LevelData tempData = new GameObject().AddComponent<LevelData>();
 
-            foreach (XmlNode data in levelDatas)
+            foreach (XmlNode data in level.ChildNodes)
             {
                 // Unknown element names are ignored. A field whose element is missing keeps the
                 // value LevelData starts with.
